@@ -521,9 +521,9 @@ namespace SyteVia.API.Collections
                         }
                     }
 
-                    if ((deviceState & SyteVia.API.Types.DeviceStates.Bad) == SyteVia.API.Types.DeviceStates.Bad)
+                    if ((deviceState & SyteVia.API.Types.DeviceStates.OutOfDate) == SyteVia.API.Types.DeviceStates.OutOfDate)
                     {
-                        // Bad excludes driverless devices, so it never overlaps with NoDriver.
+                        // OutOfDate excludes driverless devices, so it never overlaps with NoDriver.
                         if (!scannedDevice.HasNoDriver && scannedDevice.IsDriverOutOfDate)
                         {
                             list.Add(scannedDevice);
@@ -538,10 +538,10 @@ namespace SyteVia.API.Collections
                         }
                     }
 
-                    // Good needs the driver to be up to date and excludes system and driverless
+                    // UpToDate needs the driver to be up to date and excludes system and driverless
                     // devices. The continue statements are safe only because this is the last
                     // check in the loop.
-                    if ((deviceState & SyteVia.API.Types.DeviceStates.Good) == SyteVia.API.Types.DeviceStates.Good)
+                    if ((deviceState & SyteVia.API.Types.DeviceStates.UpToDate) == SyteVia.API.Types.DeviceStates.UpToDate)
                     {
                         if (!scannedDevice.IsDriverUpToDate)
                             continue;

@@ -199,21 +199,21 @@ namespace SyteVia.API.Collections
             DeviceList result = new DeviceList();
             foreach (Device device in this)
             {
-                // Tests whether the MissingDevices flag is set in deviceState; OR-ing it in leaves
+                // Tests whether the NoDriver flag is set in deviceState; OR-ing it in leaves
                 // the value unchanged only when it is already present.
-                if ((deviceState == (deviceState | DeviceStates.MissingDevices)) && device.HasNoDriver)
+                if ((deviceState == (deviceState | DeviceStates.NoDriver)) && device.HasNoDriver)
                 {
                     result.Add(device);
                 }
-                if ((deviceState == (deviceState | DeviceStates.OutOfDateDevicesWithDrivers)) && !device.HasNoDriver && device.IsDriverOutOfDate)
+                if ((deviceState == (deviceState | DeviceStates.OutOfDate)) && !device.HasNoDriver && device.IsDriverOutOfDate)
                 {
                     result.Add(device);
                 }
-                if ((deviceState == (deviceState | DeviceStates.SystemDevices)) && device.IsSystem)
+                if ((deviceState == (deviceState | DeviceStates.System)) && device.IsSystem)
                 {
                     result.Add(device);
                 }
-                if ((deviceState == (deviceState | DeviceStates.UpToDateDevicesWithDrivers)) && device.IsDriverUpToDate && !device.IsSystem && !device.HasNoDriver)
+                if ((deviceState == (deviceState | DeviceStates.UpToDate)) && device.IsDriverUpToDate && !device.IsSystem && !device.HasNoDriver)
                 {
                     result.Add(device);
                 }

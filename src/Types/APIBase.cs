@@ -54,14 +54,13 @@ namespace SyteVia.API.Types
 
 		}
 		/// <summary>
-		/// Runs once, before first use of any static member, so NS and DEFAULT_ENCODING are set
-		/// before GetSchema reads NS. NS must stay equal to the namespace in the XmlRoot and
-		/// XmlType attributes, or generated schemas would not match the serialized form.
+		/// Runs once, before first use of any static member, so DEFAULT_ENCODING is set. NS must
+		/// stay equal to the namespace in the XmlRoot and XmlType attributes, or generated schemas
+		/// would not match the serialized form.
 		/// </summary>
 		static APIBase()
 		{
 			DEFAULT_ENCODING = SerializationUtility.DEFAULT_ENCODING;
-			NS = "http://api.sytevia.types/2010/9";
 		}
 		/// <summary>
 		/// Schema provider for the base type itself, built in the common namespace.
@@ -112,6 +111,6 @@ namespace SyteVia.API.Types
 		[NonSerialized()]
 		private Guid _instanceId = Guid.NewGuid();
 		public static readonly Encoding DEFAULT_ENCODING;
-		protected static String NS;
+		protected const String NS = "http://api.sytevia.types/2010/9";
 	}
 }

@@ -12,7 +12,7 @@ namespace SyteVia.API.Types
 	[Serializable()]
 	[XmlSchemaProvider("AlternateDriverUpdatesSchema")]
 	[XmlRoot("alternateDriverUpdates", Namespace = "http://api.sytevia.types/2010/9")]
-	public class AlternateDriverUpdates: SyteVia.API.Common.APIBase, IXmlSerializable
+	public class AlternateDriverUpdates: SyteVia.API.Types.APIBase, IXmlSerializable
 	{ 
 		[NonSerialized()]
 		private Device _Device;

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using SyteVia.API.Common;
-using SyteVia.API.Common.Interfaces;
 using SyteVia.API.Common.Serialization;
 using SyteVia.API.Common.Types;
 using WUApiLib;

@@ -36,7 +36,7 @@ namespace SyteVia.API.Services.Messages
 
 		#region Message Header Props
 
-		[MessageHeader(Name = "responseHeader", Namespace = "http://schemas.updates.example/2010/9", MustUnderstand = false, Relay = true)]
+		[MessageHeader(Name = "responseHeader", Namespace = "http://schemas.updates.example/2010/9", MustUnderstand = false)]
 		public APIMessageResponseHeader ResponseHeader
 		{
 			get { return _ResponseHeader; }
