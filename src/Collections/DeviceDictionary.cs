@@ -554,7 +554,7 @@ namespace SyteVia.API.Collections
                 }
 
                 if (list.Count > 0)
-                    dictionary.Add(className,list.ToArray(typeof(SyteVia.API.Types.Device)) as SyteVia.API.Types.Device[]);
+                    dictionary[className] = list.ToArray(typeof(SyteVia.API.Types.Device)) as SyteVia.API.Types.Device[];
 
                 return dictionary;
             }
@@ -572,7 +572,7 @@ namespace SyteVia.API.Collections
                 if (dictionary.Count > 0)
                 {
                     // Uses Devices from the filtered result, which is sorted if Sort is on.
-                    returnDictionary.Add(className, dictionary.Devices);
+                    returnDictionary[className] = dictionary.Devices;
                 }
             }
 
@@ -618,7 +618,7 @@ namespace SyteVia.API.Collections
                 }
 
                 reader.ReadEndElement();
-                this.Add(className, list.ToArray(typeof(SyteVia.API.Types.Device)) as SyteVia.API.Types.Device[]);
+                this[className] = list.ToArray(typeof(SyteVia.API.Types.Device)) as SyteVia.API.Types.Device[];
                 reader.MoveToContent();
             }
 

@@ -212,7 +212,7 @@ namespace SyteVia.API.Types
         if (_ProductLine == null)
         {
           _ProductLine = new ProductLine();
-          _ProductLine.SetManufacturerType(ManufacturerType);
+          _ProductLine.SetManufacturerType(base.ManufacturerType);
         }
         return _ProductLine;
       }

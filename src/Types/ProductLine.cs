@@ -170,7 +170,7 @@ namespace SyteVia.API.Types
         if (_Manufacturer == null)
         {
           _Manufacturer = new Manufacturer();
-          _Manufacturer.SetManufacturerType(ManufacturerType);
+          _Manufacturer.SetManufacturerType(base.ManufacturerType);
         }
         return _Manufacturer;
       }
