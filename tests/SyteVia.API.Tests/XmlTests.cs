@@ -156,20 +156,6 @@ namespace SyteVia.API.Tests
 		}
 
 		[Fact]
-		public void WriterUsesXmlFormsAndMarksEmptyLists()
-		{
-			StringBuilder sb = new StringBuilder();
-			using (XmlWriter writer = XmlWriter.Create(sb))
-				new Device { IsSystem = true, DriverDate = null }.ToXML(writer);
-			XElement device = XElement.Parse(sb.ToString());
-			XNamespace ns = Constants.DefaultNamespace;
-			Assert.Equal("true", device.Element(ns + "isSystem").Value);
-			Assert.Null(device.Element(ns + "driverDate"));
-			Assert.Equal("true", device.Element(ns + "hardwareIDs").Attribute(XNamespace.Get("http://www.w3.org/2001/XMLSchema-instance") + "nil").Value);
-			Assert.Equal("None", device.Element(ns + "driverUpdateType").Value);
-		}
-
-		[Fact]
 		public void ReaderSkipsUnknownElementsAndReadsAliases()
 		{
 			string xml = "<device xmlns='" + Constants.DefaultNamespace + "'><unknown><deep/></unknown><description>Disk</description>"

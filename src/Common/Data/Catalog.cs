@@ -12,10 +12,14 @@ namespace SyteVia.API.Common.Data
 	/// </summary>
 	public class CatalogAccount
 	{
-		public string UserToken { get; set; }
-		public string RegistrationKey { get; set; }
-		public DateTime? LicenseExpiration { get; set; }
-		public int LicensesRemaining { get; set; }
+		private string _UserToken;
+		public string UserToken { get { return _UserToken; } set { _UserToken = value; } }
+		private string _RegistrationKey;
+		public string RegistrationKey { get { return _RegistrationKey; } set { _RegistrationKey = value; } }
+		private DateTime? _LicenseExpiration;
+		public DateTime? LicenseExpiration { get { return _LicenseExpiration; } set { _LicenseExpiration = value; } }
+		private int _LicensesRemaining;
+		public int LicensesRemaining { get { return _LicensesRemaining; } set { _LicensesRemaining = value; } }
 	}
 
 	/// <summary>
@@ -23,8 +27,10 @@ namespace SyteVia.API.Common.Data
 	/// </summary>
 	public class CatalogSoftware
 	{
-		public string For { get; set; }
-		public Software Software { get; set; }
+		private string _For;
+		public string For { get { return _For; } set { _For = value; } }
+		private Software _Software;
+		public Software Software { get { return _Software; } set { _Software = value; } }
 	}
 
 	/// <summary>
@@ -105,22 +111,22 @@ namespace SyteVia.API.Common.Data
 			switch (section.LocalName)
 			{
 				case "apiKeys":
-					ReadItems(section, delegate(XmlReaderHelper item) { _APIKeys.Add(item.ReadElementAsString().Trim()); });
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item) { _APIKeys.Add(item.ReadElementAsString().Trim()); });
 					break;
 				case "manufacturers":
-					ReadItems(section, delegate(XmlReaderHelper item) { _Manufacturers.Add(item.ReadElementAsObject<Manufacturer>()); });
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item) { _Manufacturers.Add(item.ReadElementAsObject<Manufacturer>()); });
 					break;
 				case "productLines":
-					ReadItems(section, delegate(XmlReaderHelper item) { _ProductLines.Add(item.ReadElementAsObject<ProductLine>()); });
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item) { _ProductLines.Add(item.ReadElementAsObject<ProductLine>()); });
 					break;
 				case "models":
-					ReadItems(section, delegate(XmlReaderHelper item) { _Models.Add(item.ReadElementAsObject<Model>()); });
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item) { _Models.Add(item.ReadElementAsObject<Model>()); });
 					break;
 				case "drivers":
-					ReadItems(section, delegate(XmlReaderHelper item) { _Drivers.Add(item.ReadElementAsObject<Device>()); });
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item) { _Drivers.Add(item.ReadElementAsObject<Device>()); });
 					break;
 				case "softwareUpdates":
-					ReadItems(section, delegate(XmlReaderHelper item)
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item)
 					{
 						CatalogSoftware entry = new CatalogSoftware();
 						entry.For = item.XmlReader.GetAttribute("for");
@@ -129,17 +135,17 @@ namespace SyteVia.API.Common.Data
 					});
 					break;
 				case "files":
-					ReadItems(section, delegate(XmlReaderHelper item)
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item)
 					{
 						string guid = item.XmlReader.GetAttribute("guid");
 						_Files[guid] = item.ReadElementAsObject<FileDownload>();
 					});
 					break;
 				case "whiteLabels":
-					ReadItems(section, delegate(XmlReaderHelper item) { _WhiteLabels.Add(item.ReadElementAsObject<WhiteLabelMetaData>()); });
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item) { _WhiteLabels.Add(item.ReadElementAsObject<WhiteLabelMetaData>()); });
 					break;
 				case "accounts":
-					ReadItems(section, delegate(XmlReaderHelper item)
+					SerializationUtility.ReadXml(section.XmlReader, delegate(XmlReaderHelper item)
 					{
 						XmlReader reader = item.XmlReader;
 						CatalogAccount account = new CatalogAccount();
@@ -156,14 +162,6 @@ namespace SyteVia.API.Common.Data
 				default:
 					throw new XmlException("Unknown catalogue section: " + section.LocalName);
 			}
-		}
-
-		/// <summary>
-		/// Reads the children of a section; any child is taken as one entry.
-		/// </summary>
-		private static void ReadItems(XmlReaderHelper section, XmlReaderHelperDelegate readItem)
-		{
-			SerializationUtility.ReadXml(section.XmlReader, readItem);
 		}
 
 		/// <summary>
