@@ -127,7 +127,7 @@ namespace SyteVia.API.Collections
                 DeviceList list = new DeviceList();
                 foreach (string className in this.Classes)
                 {
-                    IEnumerable<SyteVia.API.Types.Device> entry = base[className];
+                    IEnumerable<SyteVia.API.Types.Device> entry = base[className] ?? new SyteVia.API.Types.Device[0];
                     foreach (SyteVia.API.Types.Device device in entry)
                     {
                         list.Add(device);
@@ -155,7 +155,7 @@ namespace SyteVia.API.Collections
         {
             get
             {
-                DeviceList list = new DeviceList(base[className]);
+                DeviceList list = new DeviceList(base[className] ?? new SyteVia.API.Types.Device[0]);
                 if (Sort)
                 {
                     try
@@ -168,7 +168,7 @@ namespace SyteVia.API.Collections
             }
             set
             {
-                // Null is stored as the entry itself. Counting skips null entries.
+                // Null is stored as the entry itself. Counting and reading take it as an empty class.
                 if (value == null)
                 {
                     base[className]=null;
@@ -441,7 +441,7 @@ namespace SyteVia.API.Collections
         {
             if (!this.ContainsKey(className))
                 return null;
-            foreach (SyteVia.API.Types.Device d in base[className])
+            foreach (SyteVia.API.Types.Device d in base[className] ?? new SyteVia.API.Types.Device[0])
             {
                 if (d == device)
                     return d;
@@ -454,7 +454,7 @@ namespace SyteVia.API.Collections
             string[] classes = this.Classes;
             foreach (string c in classes)
             {
-                foreach (SyteVia.API.Types.Device d in base[c])
+                foreach (SyteVia.API.Types.Device d in base[c] ?? new SyteVia.API.Types.Device[0])
                 {
                     if (device == d)
                         return c;
@@ -506,12 +506,13 @@ namespace SyteVia.API.Collections
 
             if (this.ContainsKey(className))
             {
-                System.Collections.IEnumerator thisEnumerator = base[className].GetEnumerator();
+                System.Collections.IEnumerator thisEnumerator = (base[className] ?? new SyteVia.API.Types.Device[0]).GetEnumerator();
 
                 // Make the new dictionary
                 while (thisEnumerator.MoveNext())
                 {
                     SyteVia.API.Types.Device scannedDevice = (SyteVia.API.Types.Device)thisEnumerator.Current;
+                    int countBefore = list.Count;
 
                     if ((deviceState & SyteVia.API.Types.DeviceStates.NoDriver) == SyteVia.API.Types.DeviceStates.NoDriver)
                     {
@@ -532,7 +533,8 @@ namespace SyteVia.API.Collections
 
                     if ((deviceState & SyteVia.API.Types.DeviceStates.System) == SyteVia.API.Types.DeviceStates.System)
                     {
-                        if (scannedDevice.IsSystem)
+                        // A system device that NoDriver or OutOfDate took already is not added twice.
+                        if (scannedDevice.IsSystem && list.Count == countBefore)
                         {
                             list.Add(scannedDevice);
                         }
@@ -590,10 +592,16 @@ namespace SyteVia.API.Collections
 
         /// <summary>
         /// Expects a sequence of class elements, each carrying a name attribute and holding
-        /// serialized devices, and ends by consuming the wrapper's end element.
+        /// serialized devices, and ends by consuming the wrapper's end element. An empty wrapper
+        /// or class element may be self-closing.
         /// </summary>
         public override void ReadXml(XmlReader reader)
         {
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
             reader.Read();
 
             while (reader.NodeType != XmlNodeType.EndElement)
@@ -601,9 +609,10 @@ namespace SyteVia.API.Collections
                 // Read each class entry, which is a (string,Device[])
                 string className = reader["name"];
                 var list = new ArrayList();
+                bool isEmptyClass = reader.IsEmptyElement;
                 reader.ReadStartElement("class");
 
-                while (reader.NodeType != XmlNodeType.EndElement)
+                while (!isEmptyClass && reader.NodeType != XmlNodeType.EndElement)
                 {
                     SyteVia.API.Types.Device device = API.Common.Serialization.SerializationBase.FromXML<SyteVia.API.Types.Device>(reader);
                     // Devices that fail to deserialize to a non-null value are dropped, and
@@ -617,7 +626,8 @@ namespace SyteVia.API.Collections
                     reader.MoveToContent();
                 }
 
-                reader.ReadEndElement();
+                if (!isEmptyClass)
+                    reader.ReadEndElement();
                 this[className] = list.ToArray(typeof(SyteVia.API.Types.Device)) as SyteVia.API.Types.Device[];
                 reader.MoveToContent();
             }

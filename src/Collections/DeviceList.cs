@@ -200,20 +200,21 @@ namespace SyteVia.API.Collections
             foreach (Device device in this)
             {
                 // Tests whether the NoDriver flag is set in deviceState; OR-ing it in leaves
-                // the value unchanged only when it is already present.
+                // the value unchanged only when it is already present. A device that fits
+                // several of the set flags is added once.
                 if ((deviceState == (deviceState | DeviceStates.NoDriver)) && device.HasNoDriver)
                 {
                     result.Add(device);
                 }
-                if ((deviceState == (deviceState | DeviceStates.OutOfDate)) && !device.HasNoDriver && device.IsDriverOutOfDate)
+                else if ((deviceState == (deviceState | DeviceStates.OutOfDate)) && !device.HasNoDriver && device.IsDriverOutOfDate)
                 {
                     result.Add(device);
                 }
-                if ((deviceState == (deviceState | DeviceStates.System)) && device.IsSystem)
+                else if ((deviceState == (deviceState | DeviceStates.System)) && device.IsSystem)
                 {
                     result.Add(device);
                 }
-                if ((deviceState == (deviceState | DeviceStates.UpToDate)) && device.IsDriverUpToDate && !device.IsSystem && !device.HasNoDriver)
+                else if ((deviceState == (deviceState | DeviceStates.UpToDate)) && device.IsDriverUpToDate && !device.IsSystem && !device.HasNoDriver)
                 {
                     result.Add(device);
                 }

@@ -15,19 +15,16 @@ namespace SyteVia.API.Comparers {
 
 		/// <summary>
 		/// Null or empty strings sort first; any string containing a straight double quote or »
-		/// sorts after all others, checking s1 before s2.
+		/// sorts after all others. Two such strings compare as plain names.
 		/// </summary>
 		int IComparer<string>.Compare(string s1, string s2) {
 			if(string.IsNullOrEmpty(s1)) return string.IsNullOrEmpty(s2) ? 0 : -1;
 			if(string.IsNullOrEmpty(s2)) return 1;
-			// If both contain these marks, s1 wins and returns 1, so the order is not symmetric
-			// between them.
-			if(s1.Contains("\"")) return 1;
-			if(s1.Contains("»")) return 1;
-			if(s2.Contains("\"")) return -1;
-			if(s2.Contains("»")) return -1;
+			bool marked1 = s1.Contains("\"") || s1.Contains("»");
+			bool marked2 = s2.Contains("\"") || s2.Contains("»");
+			if(marked1 != marked2) return marked1 ? 1 : -1;
 			
-			// Culture-sensitive, case-aware comparison for the remaining plain names.
+			// Culture-sensitive, case-aware comparison for names alike in their marks.
 			return s1.CompareTo(s2);
 		}
 	}

@@ -256,8 +256,9 @@ namespace SyteVia.API.Types
 
         public override int GetHashCode()
         {
-            // A null ID hashes the same as an empty one.
-            return (ID ?? "").GetHashCode();
+            // Equal objects may differ in ID case, or match by GUID with other IDs, so only
+            // the runtime type, which all equal objects share, goes into the hash.
+            return GetType().GetHashCode();
         }
 
         /// <summary>

@@ -157,9 +157,9 @@ namespace SyteVia.API.Types
 		[XmlIgnore]
 		public string DeviceID
 		{
-			// This takes the first hardware ID, upper-cased. It throws when HardwareIDs is null or
-			// empty, and the == operator, and so Equals, depend on it.
-			get { return HardwareIDs[0].ToUpper(); }
+			// This takes the first hardware ID, upper-cased, or null when there is none. The ==
+			// operator, and so Equals and GetHashCode, depend on it.
+			get { return (HardwareIDs == null || HardwareIDs.Length == 0) ? null : HardwareIDs[0].ToUpper(); }
 		}
 
 		/// <summary>
@@ -476,9 +476,9 @@ namespace SyteVia.API.Types
 				wuDriverUpdate.KBArticleIDs = (string[])kbArticleIDs.ToArray(typeof(string));
 			}
 			wuDriverUpdate.MatchedOn = updateIn.DriverHardwareID;
-			// The date is converted to UTC and then formatted as an en-US short date, such as
-			// "3/7/2015", so the text is the same on every machine whatever its culture.
-			wuDriverUpdate.DriverDate = updateIn.DriverVerDate.ToUniversalTime().ToString("d", new CultureInfo("en-US"));
+			// The date is formatted as it stands as an en-US short date, such as "3/7/2015", so
+			// the text is the same on every machine whatever its culture and time zone.
+			wuDriverUpdate.DriverDate = updateIn.DriverVerDate.ToString("d", new CultureInfo("en-US"));
 			// Only irbAlwaysRequiresReboot counts as needing a reboot. Behaviours such as "can
 			// request reboot" map to false.
 			wuDriverUpdate.RequiresReboot = (updateIn.InstallationBehavior.RebootBehavior == InstallationRebootBehavior.irbAlwaysRequiresReboot);
@@ -662,33 +662,11 @@ namespace SyteVia.API.Types
 		}
 
 		/// <summary>
-		/// The hash is built from the recommended driver ID or GUID, not from DeviceID. With no
-		/// update values, it uses the base hash.
+		/// The hash is built from DeviceID, as equality is, so equal devices hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			string s;
-			int? id;
-
-			if (DriverUpdateValues == null)
-				return base.GetHashCode();
-
-			s = string.Empty;
-
-			id = DriverUpdateValues.RecommendedDriverID;
-			// A positive recommended ID takes precedence over the GUID. A zero or negative ID
-			// falls through to the GUID. When neither applies, the hash is the hash of an empty
-			// string.
-			if (id.HasValue && id.Value > 0)
-			{
-				s = string.Concat(s, DriverUpdateValues.RecommendedDriverID);
-			}
-			else if (!string.IsNullOrEmpty(DriverUpdateValues.RecommendedDriverGUID))
-			{
-				s += DriverUpdateValues.RecommendedDriverGUID;
-			}
-
-			return s.GetHashCode();
+			return (DeviceID ?? string.Empty).GetHashCode();
 		}
 
 		public bool IsEmpty()
@@ -708,7 +686,8 @@ namespace SyteVia.API.Types
 			if (((object)deviceA == null) || (null == (object)deviceB))
 				return false;
 
-			return (deviceA.DeviceID == deviceB.DeviceID);
+			// A device with no hardware ID is equal to itself only.
+			return (deviceA.DeviceID != null && deviceA.DeviceID == deviceB.DeviceID);
 		}
 
 		public static bool operator !=(Device deviceA, Device deviceB)
@@ -1077,8 +1056,7 @@ namespace SyteVia.API.Types
 			}
 
 			/// <summary>
-			/// The recommended driver ID is never written to XML, yet ReadXmlItem accepts
-			/// "recommendedDriverID". A round trip through WriteXml therefore loses this value.
+			/// Written as "recommendedDriverID" only when set.
 			/// </summary>
 			[XmlIgnore]
 			public int? RecommendedDriverID
@@ -1428,6 +1406,7 @@ namespace SyteVia.API.Types
 			{
 				base.WriteXml(helper);
 				helper.WriteElement("driverProvider", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverProvider));
+				helper.WriteElement("recommendedDriverID", (object)RecommendedDriverID);
 				helper.WriteElement("recommendedDriverGUID", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverGUID));
 				helper.WriteElement("recommendedDriverVersion", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverVersion));
 				helper.WriteElement("recommendedDriverDate", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverDate));

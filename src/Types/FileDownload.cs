@@ -102,6 +102,9 @@ namespace SyteVia.API.Types
                     case "downloadURI":
                         DownloadURI = helper.ReadElementAsString();
                         return;
+                    case "readMeURI":
+                        ReadMeURI = helper.ReadElementAsString();
+                        return;
                 }
             }
 
@@ -129,6 +132,7 @@ namespace SyteVia.API.Types
             helper.WriteElement("mirror", Common.StringUtility.RemoveInvalidXmlCharacters(MirrorURI));
             helper.WriteElement("mirror2", Common.StringUtility.RemoveInvalidXmlCharacters(Mirror2URI));
             helper.WriteElement("downloadURI", Common.StringUtility.RemoveInvalidXmlCharacters(DownloadURI));
+            helper.WriteElement("readMeURI", Common.StringUtility.RemoveInvalidXmlCharacters(ReadMeURI));
         }
     }
 }

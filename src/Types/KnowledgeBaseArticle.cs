@@ -129,11 +129,12 @@ namespace SyteVia.API.Types
 
 
         /// <summary>
-        /// Base elements are not written here, so only these three elements appear, in the same
-        /// order as the XmlElement Order values 1 to 3.
+        /// Base elements are written first, then these three, in the same order as the
+        /// XmlElement Order values 1 to 3.
         /// </summary>
         protected override void WriteXml(XmlWriterHelper helper)
         {
+            base.WriteXml(helper);
             helper.WriteElement("locationURL", Common.StringUtility.RemoveInvalidXmlCharacters(LocationURL));
             helper.WriteElement("title", Common.StringUtility.RemoveInvalidXmlCharacters(Title));
             // An int holds no characters that need stripping, so it is written directly.

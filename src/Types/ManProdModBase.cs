@@ -166,9 +166,9 @@ namespace SyteVia.API.Types
 				{
 					if (refMMs.Count > 0)
 					{
-						// Each saved item adds its first match in refMMs, so a ref item can be
-						// counted more than once. Example: ref {A, B} and saved {A, A} give a
-						// junction of two and pass, though B is never matched.
+						// Each saved item takes its first match left in refMMs, so a ref item is
+						// counted once. Example: ref {A, B} and saved {A, A} give a junction of one
+						// and fail, as B is never matched.
 						List<ManProdModBase> excludedMMs = GetJunctionManProdMods(refMMs,
 						                                                          savMMs);
 						// With equal counts, passing means every saved item found some equal item
@@ -226,15 +226,15 @@ namespace SyteVia.API.Types
 			requestMMs.ForEach(
 				(savedMM) =>
 					{
-						// Find returns the first item in refMMs that is Equals to savedMM. Matched
-						// ref items are never removed, so duplicates in list2 can each add the
-						// same ref item again.
+						// Find returns the first item in refMMs that is Equals to savedMM. A matched
+						// ref item is removed, so duplicates in list2 cannot add it again.
 						ManProdModBase refMM = refMMs.Find(
 							(x) => Equals(x, savedMM));
 
 						if (refMM != null)
 						{
 							excludedMMs.Add(refMM);
+							refMMs.Remove(refMM);
 						}
 					});
 

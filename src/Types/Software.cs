@@ -244,8 +244,7 @@ namespace SyteVia.API.Types {
         }
         /// <summary>
         /// Two records count as equal when either SoftwareID or SoftwareGUID matches, not both.
-        /// Lifted int? comparison treats null == null as true, so two records whose SoftwareID is
-        /// unset compare equal whatever their GUIDs are.
+        /// An unset SoftwareID matches nothing, so records read from XML go by their GUIDs.
         /// </summary>
         public static bool operator ==(Software softwareA, Software softwareB) {
             #region Preliminary Checks
@@ -263,7 +262,7 @@ namespace SyteVia.API.Types {
             #endregion
 
             // Return true if the fields match
-            return ( ( softwareA.SoftwareID == softwareB.SoftwareID ) ||
+            return ( ( softwareA.SoftwareID.HasValue && softwareA.SoftwareID == softwareB.SoftwareID ) ||
                      ( softwareA.SoftwareGUID == softwareB.SoftwareGUID ) );
         }
 

@@ -89,6 +89,7 @@ namespace SyteVia.API.Tests
 			Model withGuid = new Model("a1") { GUID = Guid.NewGuid() };
 			Model otherGuid = new Model("a1") { GUID = Guid.NewGuid() };
 			Assert.Single(ManProdModBase.GetJunctionManProdMods(new ManProdModBase[] { withGuid }, new ManProdModBase[] { withGuid, otherGuid }));
+			Assert.Single(new HashSet<ManProdModBase> { withGuid, new Model("z9") { GUID = withGuid.GUID }, new Model("A1") });
 
 			List<ManProdModBase> duplicates = new List<ManProdModBase> { new Model("a"), new Model("a"), new Model("b") };
 			Assert.Equal(new[] { "a", "b" }, ManProdModBase.GetExclusiveManProdMods(duplicates, new[] { new Model("A") }).Select(m => m.ID));

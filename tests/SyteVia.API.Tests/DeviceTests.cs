@@ -113,7 +113,7 @@ namespace SyteVia.API.Tests
 		[Fact]
 		public void WindowsUpdateObjectFillsWUValuesOnce()
 		{
-			WindowsDriverUpdate update = new WindowsDriverUpdate { Title = "NVIDIA display", DriverHardwareID = "PCI\\VEN_10DE", DriverProvider = "NVIDIA", DriverVerDate = new DateTime(2015, 3, 7, 12, 0, 0, DateTimeKind.Utc), MsrcSeverity = "Important" };
+			WindowsDriverUpdate update = new WindowsDriverUpdate { Title = "NVIDIA display", DriverHardwareID = "PCI\\VEN_10DE", DriverProvider = "NVIDIA", DriverVerDate = new DateTime(2015, 3, 7), MsrcSeverity = "Important" };
 			update.InstallationBehavior.RebootBehavior = InstallationRebootBehavior.irbAlwaysRequiresReboot;
 			update.Identity.UpdateID = "u-1";
 			update.KBArticleIDs.Add("KB123");
@@ -148,6 +148,7 @@ namespace SyteVia.API.Tests
 			Assert.Equal(new[] { "current" }, list.Filter(DeviceStates.UpToDate).Select(d => d.Description));
 			Assert.Equal(new[] { "Chipset" }, list.Filter(DeviceStates.System).Select(d => d.Description));
 			Assert.Equal(new[] { "current", "Bare" }, list.Filter(DeviceStates.UpToDate | DeviceStates.NoDriver).Select(d => d.Description));
+			Assert.Equal(new[] { "Old", "Chipset" }, list.Filter(DeviceStates.OutOfDate | DeviceStates.System).Select(d => d.Description));
 
 			list[1].IsUnplugged = true;
 			Assert.Equal(new[] { "Old" }, list.Filter("{a}").Select(d => d.Description));
@@ -172,6 +173,7 @@ namespace SyteVia.API.Tests
 			Assert.Equal(new[] { "Old", "Chipset" }, dictionary.Filter(DeviceStates.OutOfDate).Devices.Select(d => d.Description));
 			Assert.Equal(new[] { "current" }, dictionary.Filter(DeviceStates.UpToDate).Devices.Select(d => d.Description));
 			Assert.Equal(new[] { "Bare", "Chipset" }, dictionary.Filter(DeviceStates.NoDriver | DeviceStates.System).Devices.Select(d => d.Description));
+			Assert.Equal(new[] { "Old", "Chipset" }, dictionary.Filter(DeviceStates.OutOfDate | DeviceStates.System).Devices.Select(d => d.Description));
 			Assert.Null(dictionary.Filter("Sound", DeviceStates.System));
 			Assert.Equal(new[] { "Bare", "Chipset" }, dictionary.Filter(" {b} ").Devices.Select(d => d.Description));
 
@@ -180,6 +182,37 @@ namespace SyteVia.API.Tests
 			Assert.Equal(new[] { "Net" }, dictionary.Classes);
 			dictionary.InvalidateCounts();
 			Assert.Equal(2, dictionary.TotalDeviceCount);
+		}
+
+		[Fact]
+		public void SortedClassesPutMarkedNamesLastAndANullClassHoldsNoDevices()
+		{
+			List<Device> devices = NewDevices();
+			DeviceDictionary dictionary = new DeviceDictionary { Sort = true };
+			dictionary["»Unknown B"] = new[] { devices[0] };
+			dictionary["»Unknown A"] = null;
+			dictionary["Net"] = new[] { devices[2] };
+			dictionary["Display"] = new[] { devices[1] };
+			Assert.Equal(new[] { "Display", "Net", "»Unknown A", "»Unknown B" }, dictionary.Classes);
+			Assert.Equal(3, dictionary.Devices.Length);
+			Assert.Empty(dictionary["»Unknown A"]);
+			Assert.Equal("»Unknown B", dictionary.GetDeviceClass(devices[0]));
+			Assert.Null(dictionary.FindDevice("»Unknown A", devices[0]));
+			Assert.Empty(dictionary.Filter("»Unknown A", DeviceStates.OutOfDate));
+		}
+
+		[Fact]
+		public void DevicesAreEqualByTheirFirstHardwareID()
+		{
+			Device device = NewDevice("Old", "{A}", false, "1.0", true);
+			Device same = XmlTests.NewDevice("Old too", "pci\\ven_old");
+			Assert.True(device == same);
+			Assert.Single(new HashSet<Device> { device, same });
+
+			Device bare = new Device();
+			Assert.True(bare == bare);
+			Assert.False(bare == new Device());
+			Assert.False(bare.Equals(device));
 		}
 
 		[Fact]
@@ -203,6 +236,7 @@ namespace SyteVia.API.Tests
 		public void DeviceDictionaryRoundTripsThroughXml()
 		{
 			DeviceDictionary dictionary = DeviceDictionary.CreateDeviceDictionary(NewDevices());
+			dictionary["Empty"] = new Device[0];
 			StringBuilder sb = new StringBuilder();
 			using (XmlWriter writer = XmlWriter.Create(sb))
 			{
@@ -215,11 +249,16 @@ namespace SyteVia.API.Tests
 			XmlReader reader = XmlReader.Create(new StringReader(sb.ToString()));
 			reader.MoveToContent();
 			copy.ReadXml(reader);
-			Assert.Equal(new[] { "Display", "Net" }, copy.Classes);
+			Assert.Equal(new[] { "Display", "Net", "Empty" }, copy.Classes);
 			Assert.Equal(new[] { "Old", "current", "Bare", "Chipset" }, copy.Devices.Select(d => d.Description));
 			Assert.Equal(1, copy.BadDeviceCount);
 			copy.Remove(copy.Devices[0]);
 			Assert.Equal(3, copy.Devices.Length);
+
+			XmlReader empty = XmlReader.Create(new StringReader("<machine><deviceDictionary/><next/></machine>"));
+			empty.ReadStartElement("machine");
+			copy.ReadXml(empty);
+			Assert.Equal("next", empty.LocalName);
 		}
 	}
 }

@@ -57,6 +57,7 @@ namespace SyteVia.API.Tests
 		{
 			List<Device> devices = _Client.GetDriverUpdates(new MachineDataRequest(ServiceFixture.Key, NewMachine(OperatingSystems.Windows7))).MachineData.Devices;
 			Assert.Equal("9.0.0.0", devices[0].DriverUpdateValues.RecommendedDriverVersion);
+			Assert.Equal(42, devices[0].DriverUpdateValues.RecommendedDriverID);
 			Assert.Equal(Display, devices[0].DriverUpdateValues.MatchedOn);
 			Assert.Equal(OperatingSystems.Windows7, devices[0].DriverUpdateValues.MatchingOS);
 			Assert.Equal(Device.DriverUpdateTypes.SyteVia, devices[0].DriverUpdateType);
@@ -101,6 +102,7 @@ namespace SyteVia.API.Tests
 		{
 			MachineData win7 = _Client.GetSoftwareUpdates(new MachineDataRequest(ServiceFixture.Key, NewMachine(OperatingSystems.Windows7))).MachineData;
 			Assert.Equal(new[] { "HP Support Assistant", "dv6 Quick Launch", "P5 BIOS Tool" }, win7.Software.Select(s => s.Description));
+			Assert.NotEqual(win7.Software[0], win7.Software[1]);
 			MachineData xp = _Client.GetSoftwareUpdates(new MachineDataRequest(ServiceFixture.Key, NewMachine(OperatingSystems.WindowsXP))).MachineData;
 			Assert.Equal(new[] { "HP Support Assistant", "P5 BIOS Tool" }, xp.Software.Select(s => s.Description));
 		}
@@ -112,6 +114,7 @@ namespace SyteVia.API.Tests
 			Assert.Equal(NewerDriver, driver.FileGuid);
 			Assert.Equal("nv90.exe", driver.FileDownload.Name);
 			Assert.Equal(4096, driver.FileDownload.Size);
+			Assert.Equal("http://downloads.example/nv90.txt", driver.FileDownload.ReadMeURI);
 			Assert.Equal("hpsa.exe", _Client.GetSoftwareFileDownload(new IdentifierRequest(ServiceFixture.Key, "bbbbbbbb-0000-0000-0000-000000000001")).FileDownload.Name);
 			FileDownloadResponse unknown = _Client.GetDriverFileDownload(new IdentifierRequest(ServiceFixture.Key, "unknown"));
 			Assert.Equal("unknown", unknown.FileGuid);
