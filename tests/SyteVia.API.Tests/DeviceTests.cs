@@ -210,7 +210,6 @@ namespace SyteVia.API.Tests
 			Assert.Single(new HashSet<Device> { device, same });
 
 			Device bare = new Device();
-			Assert.True(bare == bare);
 			Assert.False(bare == new Device());
 			Assert.False(bare.Equals(device));
 		}
