@@ -286,7 +286,7 @@ namespace SyteVia.API.Types
                     this._ID = helper.ReadElementAsString();
                     return;
                 case "guid":
-                    this._GUID = new Guid?(helper.ReadElementAsGuid());
+                    this._GUID = helper.ReadElementAsGuid();
                     return;
                 case "insertedBy":
                     this._InsertedBy = helper.ReadElementAsString();

@@ -25,7 +25,7 @@ namespace SyteVia.API.Types
 
 		public static XmlQualifiedName AlternateDriverUpdatesSchema(System.Xml.Schema.XmlSchemaSet xs)
 		{
-			return (XmlQualifiedName)GetSchema(typeof(AlternateDriverUpdates), xs);
+			return GetSchema(typeof(AlternateDriverUpdates), xs);
 		}
 
 		[XmlElement("device")]

@@ -891,23 +891,23 @@ namespace SyteVia.API.Types
 			base.WriteXml(helper);
 			// Invalid XML characters are stripped from every string before it is written, so
 			// writing these values cannot produce invalid XML.
-			helper.WriteElement("description", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Description));
-			helper.WriteElement("manufacturer", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Manufacturer));
-			helper.WriteElement("deviceKey", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DeviceKey));
-			helper.WriteElement("class", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Class));
-			helper.WriteElement("classGUID", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(ClassGUID));
-			helper.WriteElement("driverDate", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverDate));
-			helper.WriteElement("driverVersion", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverVersion));
-			helper.WriteElement("driverDescription", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverDescription));
-			helper.WriteElement("driverProvider", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverProvider));
-			helper.WriteElement("isSystem", (object)IsSystem);
+			helper.WriteElement("description", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Description));
+			helper.WriteElement("manufacturer", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Manufacturer));
+			helper.WriteElement("deviceKey", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DeviceKey));
+			helper.WriteElement("class", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Class));
+			helper.WriteElement("classGUID", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(ClassGUID));
+			helper.WriteElement("driverDate", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverDate));
+			helper.WriteElement("driverVersion", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverVersion));
+			helper.WriteElement("driverDescription", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverDescription));
+			helper.WriteElement("driverProvider", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverProvider));
+			helper.WriteElement("isSystem", IsSystem);
 			helper.XmlWriter.WriteStartElement("hardwareIDs");
 
 			if (HardwareIDs != null && HardwareIDs.Length > 0)
 			{
 				foreach (string text in HardwareIDs)
 				{
-					helper.WriteElement("hardwareID", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(text));
+					helper.WriteElement("hardwareID", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(text));
 				}
 			}
 			else
@@ -922,7 +922,7 @@ namespace SyteVia.API.Types
 			{
 				foreach (string text in CompatibleIDs)
 				{
-					helper.WriteElement("compatibleID", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(text));
+					helper.WriteElement("compatibleID", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(text));
 				}
 			}
 			else
@@ -931,7 +931,7 @@ namespace SyteVia.API.Types
 			}
 			helper.XmlWriter.WriteEndElement();
 			helper.WriteObject<DriverUpdate>("driverUpdateValues", DriverUpdateValues);
-			helper.WriteElement("isUnplugged", (object)IsUnplugged);
+			helper.WriteElement("isUnplugged", IsUnplugged);
 			helper.XmlWriter.WriteStartElement("supportFiles");
 
 			if (SupportFiles != null && SupportFiles.Length > 0)
@@ -976,7 +976,7 @@ namespace SyteVia.API.Types
 			helper.XmlWriter.WriteEndElement();
 			helper.WriteObject<WUDriverUpdate>("wuDriverUpdateValues", WUDriverUpdateValues);
 			// The enum is written by name, for ReadElementAsEnum to parse back.
-			helper.WriteElement("driverUpdateType", (object)DriverUpdateType.ToString());
+			helper.WriteElement("driverUpdateType", DriverUpdateType.ToString());
 		}
 
 		/// <summary>
@@ -1405,20 +1405,20 @@ namespace SyteVia.API.Types
             protected override void WriteXml(XmlWriterHelper helper)
 			{
 				base.WriteXml(helper);
-				helper.WriteElement("driverProvider", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverProvider));
-				helper.WriteElement("recommendedDriverID", (object)RecommendedDriverID);
-				helper.WriteElement("recommendedDriverGUID", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverGUID));
-				helper.WriteElement("recommendedDriverVersion", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverVersion));
-				helper.WriteElement("recommendedDriverDate", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverDate));
-				helper.WriteElement("reportAsOutOfDate", (object)ReportAsOutOfDate);
-				helper.WriteElement("isManufacturerMatch", (object)IsManufacturerMatch);
-				helper.WriteElement("is64Bit", (object)Is64Bit);
-				helper.WriteElement("isChipset", (object)IsChipset);
-				helper.WriteElement("severity", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Severity));
-				helper.WriteElement("class", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Class));
-				helper.WriteElement("classGUID", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(ClassGUID));
-				helper.WriteElement("hash", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Hash));
-				helper.WriteElement("matchedOn", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(MatchedOn));
+				helper.WriteElement("driverProvider", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverProvider));
+				helper.WriteElement("recommendedDriverID", RecommendedDriverID);
+				helper.WriteElement("recommendedDriverGUID", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverGUID));
+				helper.WriteElement("recommendedDriverVersion", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverVersion));
+				helper.WriteElement("recommendedDriverDate", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(RecommendedDriverDate));
+				helper.WriteElement("reportAsOutOfDate", ReportAsOutOfDate);
+				helper.WriteElement("isManufacturerMatch", IsManufacturerMatch);
+				helper.WriteElement("is64Bit", Is64Bit);
+				helper.WriteElement("isChipset", IsChipset);
+				helper.WriteElement("severity", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Severity));
+				helper.WriteElement("class", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Class));
+				helper.WriteElement("classGUID", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(ClassGUID));
+				helper.WriteElement("hash", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Hash));
+				helper.WriteElement("matchedOn", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(MatchedOn));
 				helper.WriteElementNullableEnum<OperatingSystems>("matchingOS", MatchingOS);
 				// Unlike Device.WriteXml, these wrapper elements are written in the NS namespace.
 				helper.XmlWriter.WriteStartElement("supportFiles", NS);
@@ -1449,7 +1449,7 @@ namespace SyteVia.API.Types
 					helper.WriteNullTagLiteral();
 				}
 				helper.XmlWriter.WriteEndElement();
-				helper.WriteElement("description", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Description));
+				helper.WriteElement("description", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Description));
 			}
 		}
 
@@ -1684,17 +1684,17 @@ namespace SyteVia.API.Types
             protected override void WriteXml(XmlWriterHelper helper)
 			{
 				base.WriteXml(helper);
-				helper.WriteElement("driverProvider", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverProvider));
-				helper.WriteElement("uniqueID", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(UniqueID));
-				helper.WriteElement("severity", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Severity));
-				helper.WriteElement("matchedOn", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(MatchedOn));
-				helper.WriteElement("driverDate", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverDate));
-				helper.WriteElement("requiresReboot", (object)RequiresReboot);
-				helper.WriteElement("driverManufacturer", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverManufacturer));
-				helper.WriteElement("driverModel", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverModel));
-				helper.WriteElement("description", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Description));
-				helper.WriteElement("title", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Title));
-				helper.WriteElement("downloadURL", (object)SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DownloadURL));
+				helper.WriteElement("driverProvider", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverProvider));
+				helper.WriteElement("uniqueID", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(UniqueID));
+				helper.WriteElement("severity", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Severity));
+				helper.WriteElement("matchedOn", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(MatchedOn));
+				helper.WriteElement("driverDate", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverDate));
+				helper.WriteElement("requiresReboot", RequiresReboot);
+				helper.WriteElement("driverManufacturer", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverManufacturer));
+				helper.WriteElement("driverModel", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DriverModel));
+				helper.WriteElement("description", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Description));
+				helper.WriteElement("title", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(Title));
+				helper.WriteElement("downloadURL", SyteVia.API.Common.StringUtility.RemoveInvalidXmlCharacters(DownloadURL));
 			}
 		}
 	}

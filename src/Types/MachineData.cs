@@ -306,22 +306,22 @@ namespace SyteVia.API.Types {
 			}
 			XmlRootAttribute rootAttr0 = new XmlRootAttribute("devices");
 			rootAttr0.Namespace = APIBase.NS;
-			((XmlWriter)helper).WriteStartElement("devices");
+			helper.XmlWriter.WriteStartElement("devices");
 			if (Devices != null && Devices.Count > 0) {
 				foreach (Device item in Devices) helper.WriteObject<Device>("device", item);
 			} else {
 				helper.WriteNullTagLiteral();
 			}
-			((XmlWriter)helper).WriteEndElement();
+			helper.XmlWriter.WriteEndElement();
 			XmlRootAttribute rootAttr1 = new XmlRootAttribute("softwareUpdates");
 			rootAttr1.Namespace = APIBase.NS;
-			((XmlWriter)helper).WriteStartElement("softwareUpdates");
+			helper.XmlWriter.WriteStartElement("softwareUpdates");
 			if (this.Software != null && this.Software.Count > 0) {
 				foreach (Software item in this.Software) helper.WriteObject<Software>("software", item);
 			} else {
 				helper.WriteNullTagLiteral();
 			}
-			((XmlWriter)helper).WriteEndElement();
+			helper.XmlWriter.WriteEndElement();
 		}
 	}
 }

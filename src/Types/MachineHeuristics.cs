@@ -123,13 +123,13 @@ namespace SyteVia.API.Types {
 			base.WriteXml(helper);
 			helper.WriteElement("manufacturer", StringUtility.RemoveInvalidXmlCharacters(Manufacturer));
 			helper.WriteElement("model", StringUtility.RemoveInvalidXmlCharacters(Model));
-			((XmlWriter)helper).WriteStartElement("models");
+			helper.XmlWriter.WriteStartElement("models");
 			if (this.Models != null && this.Models.Length > 0) {
 				foreach (Model item in this.Models) helper.WriteObject<Model>("model", item);
 			} else {
 				helper.WriteNullTagLiteral();
 			}
-			((XmlWriter)helper).WriteEndElement();
+			helper.XmlWriter.WriteEndElement();
 		}
 	}
 }

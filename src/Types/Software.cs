@@ -452,7 +452,7 @@ namespace SyteVia.API.Types {
             helper.WriteElementNullableEnum<ManProdModTypes>("matchType", this.MatchType);
             helper.WriteElementNullableEnum<OperatingSystems>("matchingOS", this.MatchingOS);
 
-            ((XmlWriter)helper).WriteStartElement("supportFiles");
+            helper.XmlWriter.WriteStartElement("supportFiles");
             // The wrapper element is always written. When the list is null or empty, its body is
             // the helper's null tag, which reads back as no items.
             if(this.SupportFiles != null && this.SupportFiles.Length > 0) {
@@ -466,9 +466,9 @@ namespace SyteVia.API.Types {
                 // becoming an empty array.
                 helper.WriteNullTagLiteral();
             }
-            ((XmlWriter)helper).WriteEndElement();
+            helper.XmlWriter.WriteEndElement();
 
-            ((XmlWriter)helper).WriteStartElement("knowledgebaseArticles");
+            helper.XmlWriter.WriteStartElement("knowledgebaseArticles");
             // Same layout as supportFiles: the wrapper is always present, with the null tag when
             // there is nothing to write.
             if(this.KnowledgebaseArticles != null && this.KnowledgebaseArticles.Length > 0) {
@@ -480,7 +480,7 @@ namespace SyteVia.API.Types {
             else {
                helper.WriteNullTagLiteral();
             }
-            ((XmlWriter)helper).WriteEndElement();
+            helper.XmlWriter.WriteEndElement();
         }
 
         /// <summary>

@@ -23,11 +23,6 @@ namespace SyteVia.API.Common.Serialization
 			get { return _XmlWriter; }
 		}
 
-		public static explicit operator XmlWriter(XmlWriterHelper helper)
-		{
-			return helper._XmlWriter;
-		}
-
 		/// <summary>
 		/// Writes nothing for null. Bools and dates take XML's own form, an enum its name.
 		/// </summary>
