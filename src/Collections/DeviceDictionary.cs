@@ -647,7 +647,7 @@ namespace SyteVia.API.Collections
             {
                 SyteVia.API.Types.Device[] devices = this[className];
                 srw.WriteStartElement("class");
-                srw.WriteAttributeString("name", className.ToString());
+                srw.WriteAttributeString("name", className);
                 foreach (SyteVia.API.Types.Device device in devices)
                 {
                     device.ToXML(writer);

@@ -99,9 +99,7 @@ namespace SyteVia.API.Types
 			// more specific IDs in their original order. A null array throws; an empty array
 			// returns an empty array.
 			bool exactMatch;
-			string id;
 
-			Regex reject;
 			List<Regex> rejectSet;
 			List<string> ids;
 
@@ -121,16 +119,12 @@ namespace SyteVia.API.Types
 
 			ids = new List<string>();
 
-			foreach (string i in hardwareIDs)
+			foreach (string id in hardwareIDs)
 			{
-				id = i;
-
 				exactMatch = false;
 
-				foreach (Regex r in rejectSet)
+				foreach (Regex reject in rejectSet)
 				{
-					reject = r;
-
 					if (reject.IsMatch(id))
 					{
 						exactMatch = true;
@@ -649,13 +643,9 @@ namespace SyteVia.API.Types
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			Device e;
-
 			if (obj is Device)
 			{
-				e = (Device)obj;
-
-				return this == e;
+				return this == (Device)obj;
 			}
 
 			return base.Equals(obj);

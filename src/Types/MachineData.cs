@@ -304,8 +304,6 @@ namespace SyteVia.API.Types {
 				rootAttr.Namespace = APIBase.NS;
 				helper.WriteObject<MachineHeuristics>(rootAttr, this.MachineHeuristics);
 			}
-			XmlRootAttribute rootAttr0 = new XmlRootAttribute("devices");
-			rootAttr0.Namespace = APIBase.NS;
 			helper.XmlWriter.WriteStartElement("devices");
 			if (Devices != null && Devices.Count > 0) {
 				foreach (Device item in Devices) helper.WriteObject<Device>("device", item);
@@ -313,8 +311,6 @@ namespace SyteVia.API.Types {
 				helper.WriteNullTagLiteral();
 			}
 			helper.XmlWriter.WriteEndElement();
-			XmlRootAttribute rootAttr1 = new XmlRootAttribute("softwareUpdates");
-			rootAttr1.Namespace = APIBase.NS;
 			helper.XmlWriter.WriteStartElement("softwareUpdates");
 			if (this.Software != null && this.Software.Count > 0) {
 				foreach (Software item in this.Software) helper.WriteObject<Software>("software", item);

@@ -116,11 +116,9 @@ namespace SyteVia.API.Types
 				return "Manufacturer";
 			}
 
-			ManufacturerTypes typeVal = type.Value;
-
 			// Motherboard is the only type with its own caption. Every other value, and null,
 			// shows as "Manufacturer".
-			return typeVal == ManufacturerTypes.Motherboard ? "Motherboard" : "Manufacturer";
+			return type.Value == ManufacturerTypes.Motherboard ? "Motherboard" : "Manufacturer";
 		}
 
 		/// <summary>
@@ -137,10 +135,8 @@ namespace SyteVia.API.Types
 				return "Manufacturers";
 			}
 
-			ManufacturerTypes typeVal = type.Value;
-
 			// This mirrors GetManufacturerTypeCaption. Only Motherboard gets its own plural.
-			return typeVal == ManufacturerTypes.Motherboard ? "Motherboards" : "Manufacturers";
+			return type.Value == ManufacturerTypes.Motherboard ? "Motherboards" : "Manufacturers";
 		}
 
 		/// <summary>
@@ -454,10 +450,9 @@ namespace SyteVia.API.Types
 		/// <datestamp>10/20/2010</datestamp>
 		protected override void ReadXmlItem(XmlReaderHelper helper)
 		{
-			string localName;
 			// Only the three elements owned by this class are handled here. Every other element,
 			// including "id", falls through to the base reader.
-			switch ((localName = helper.LocalName))
+			switch (helper.LocalName)
 			{
 				case "name":
 					_Name = helper.ReadElementAsString();

@@ -82,13 +82,8 @@ namespace SyteVia.API.Types
         /// <summary>Copies all property values of o to this instance</summary>
         /// <param name="o">The object to copy the values from</param>
         public override void CopyFrom(CloneableBase o) {
+            // A manufacturer holds no fields beyond the base ones.
             base.CopyFrom(o);
-            // The base copy runs first for any entry; only a Manufacturer source gets past this
-            // check.
-            if (!(o is Manufacturer)) {
-                return;
-            }
-            Manufacturer oImp = ((Manufacturer)(o));
         }
     }
 }
