@@ -31,28 +31,28 @@ namespace SyteVia.API.Collections
 		/// <summary>
 		/// Instance init constructor
 		/// </summary>
-		public APIDictionaryBase(int @capacity)
+		public APIDictionaryBase(int capacity)
 			: base(capacity)
 		{
 		}
 		/// <summary>
 		/// Instance init constructor
 		/// </summary>
-		public APIDictionaryBase(IEqualityComparer<T> @comparer)
+		public APIDictionaryBase(IEqualityComparer<T> comparer)
 			: base(comparer)
 		{
 		}
 		/// <summary>
 		/// Instance init constructor
 		/// </summary>
-		public APIDictionaryBase(int @capacity, IEqualityComparer<T> @comparer)
+		public APIDictionaryBase(int capacity, IEqualityComparer<T> comparer)
 			: base(capacity, comparer)
 		{
 		}
 		/// <summary>
 		/// Instance copy constructor
 		/// </summary>
-		public APIDictionaryBase(IDictionary<T, U> @clone)
+		public APIDictionaryBase(IDictionary<T, U> clone)
 			: base(clone)
 		{
 		}
@@ -60,21 +60,21 @@ namespace SyteVia.API.Collections
 		/// Copies the entries of clone into a dictionary that compares keys with the given
 		/// comparer, so key equality follows comparer rather than the default for T.
 		/// </summary>
-		public APIDictionaryBase(IDictionary<T, U> @clone, IEqualityComparer<T> @comparer)
+		public APIDictionaryBase(IDictionary<T, U> clone, IEqualityComparer<T> comparer)
 			: base(clone, comparer)
 		{
 		}
 		/// <summary>
 		/// Instance copy constructor
 		/// </summary>
-		public APIDictionaryBase(IDictionary<T, U> @clone, bool @deepCopy)
+		public APIDictionaryBase(IDictionary<T, U> clone, bool deepCopy)
 			: base(clone, deepCopy)
 		{
 		}
 		/// <summary>
 		/// Instance deep clone constructor
 		/// </summary>
-		public APIDictionaryBase(IDictionary<T, U> @clone, bool @deepCopy, IEqualityComparer<T> @comparer)
+		public APIDictionaryBase(IDictionary<T, U> clone, bool deepCopy, IEqualityComparer<T> comparer)
 			: base(clone, deepCopy, comparer)
 		{
 

@@ -325,8 +325,8 @@ namespace SyteVia.API.Collections
 
             foreach (var o in devices)
             {
-                int? s;
-                int? t;
+                int? otherDriverID;
+                int? deviceDriverID;
 
                 if (!o.IsDriverUpdateFound ||
                     !device.IsDriverUpdateFound)
@@ -338,12 +338,12 @@ namespace SyteVia.API.Collections
                     device.DriverUpdateValues.ReportAsOutOfDate)
                     continue;
 
-                s = o.DriverUpdateValues.RecommendedDriverID;
-                t = device.DriverUpdateValues.RecommendedDriverID;
+                otherDriverID = o.DriverUpdateValues.RecommendedDriverID;
+                deviceDriverID = device.DriverUpdateValues.RecommendedDriverID;
 
                 // Either match is enough; a device is skipped only when both the ID and the GUID
                 // differ.
-                if (s != t &&
+                if (otherDriverID != deviceDriverID &&
                     o.DriverUpdateValues.RecommendedDriverGUID !=
                     device.DriverUpdateValues.RecommendedDriverGUID)
                 {
@@ -641,13 +641,13 @@ namespace SyteVia.API.Collections
         /// </summary>
         public override void WriteXml(XmlWriter writer)
         {
-            XmlWriterHelper srw = new XmlWriterHelper(writer);
+            XmlWriterHelper helper = new XmlWriterHelper(writer);
             string[] classNames = this.Classes;
             foreach (string className in classNames)
             {
                 SyteVia.API.Types.Device[] devices = this[className];
-                srw.WriteStartElement("class");
-                srw.WriteAttributeString("name", className);
+                helper.WriteStartElement("class");
+                helper.WriteAttributeString("name", className);
                 foreach (SyteVia.API.Types.Device device in devices)
                 {
                     device.ToXML(writer);

@@ -49,7 +49,7 @@ namespace SyteVia.API.Types
 		/// <summary>
 		/// Copy from instance function
 		/// </summary>
-		public override void CopyFrom(CloneableBase @o)
+		public override void CopyFrom(CloneableBase o)
 		{
 
 		}

@@ -193,17 +193,17 @@ namespace SyteVia.API.Types
             if (o == null) { return; }
 
             if (o is APIIdentifiableBase) {
-                APIIdentifiableBase base_o = (APIIdentifiableBase) o;
-                bool o_is_same = (this.GetType() == base_o.GetType());
+                APIIdentifiableBase source = (APIIdentifiableBase) o;
+                bool isSameType = (this.GetType() == source.GetType());
 
-                if (o_is_same) {
-                    ID = base_o.ID;
-                    GUID = base_o.GUID;
+                if (isSameType) {
+                    ID = source.ID;
+                    GUID = source.GUID;
                 }
-                InsertedBy = base_o.InsertedBy;
-                InsertedDate = base_o.InsertedDate;
-                UpdatedBy = base_o.UpdatedBy;
-                UpdatedDate = base_o.UpdatedDate;
+                InsertedBy = source.InsertedBy;
+                InsertedDate = source.InsertedDate;
+                UpdatedBy = source.UpdatedBy;
+                UpdatedDate = source.UpdatedDate;
             }
         }
 
@@ -264,14 +264,14 @@ namespace SyteVia.API.Types
         /// <summary>
         /// Both operators go through the static Equals, so two null references compare equal.
         /// </summary>
-        public static bool operator ==(APIIdentifiableBase pci1, APIIdentifiableBase pci2)
+        public static bool operator ==(APIIdentifiableBase identifiableA, APIIdentifiableBase identifiableB)
         {
-            return Equals(pci1, pci2);
+            return Equals(identifiableA, identifiableB);
         }
 
-        public static bool operator !=(APIIdentifiableBase pci1, APIIdentifiableBase pci2)
+        public static bool operator !=(APIIdentifiableBase identifiableA, APIIdentifiableBase identifiableB)
         {
-            return !Equals(pci1, pci2);
+            return !Equals(identifiableA, identifiableB);
         }
 
         /// <summary>

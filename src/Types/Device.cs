@@ -98,7 +98,7 @@ namespace SyteVia.API.Types
 			// Rejects hardware IDs that name only a device class or generic pattern, keeping the
 			// more specific IDs in their original order. A null array throws; an empty array
 			// returns an empty array.
-			bool exactMatch;
+			bool rejected;
 
 			List<Regex> rejectSet;
 			List<string> ids;
@@ -121,19 +121,19 @@ namespace SyteVia.API.Types
 
 			foreach (string id in hardwareIDs)
 			{
-				exactMatch = false;
+				rejected = false;
 
 				foreach (Regex reject in rejectSet)
 				{
 					if (reject.IsMatch(id))
 					{
-						exactMatch = true;
+						rejected = true;
 						break;
 					}
 				}
 
 				// An ID that matched any reject rule is skipped, so it never reaches the result.
-				if (exactMatch)
+				if (rejected)
 					continue;
 
 				ids.Add(id);
@@ -724,7 +724,7 @@ namespace SyteVia.API.Types
                     _isSystem = helper.ReadElementAsBool();
                     return;
                 case "hardwareIDs":
-                    List<string> strings = new List<string>();
+                    List<string> hardwareIDs = new List<string>();
                     // Empty hardwareID entries are dropped. When no entries are read, the existing
                     // HardwareIDs are left unchanged rather than set to an empty array.
                     SerializationUtility.ReadXml(helper.XmlReader, new XmlReaderHelperDelegate(delegate(XmlReaderHelper item)
@@ -735,7 +735,7 @@ namespace SyteVia.API.Types
                             text = item.ReadElementAsString();
                             if (!string.IsNullOrEmpty(text))
                             {
-                                strings.Add(text);
+                                hardwareIDs.Add(text);
                             }
                         }
                         else
@@ -743,11 +743,11 @@ namespace SyteVia.API.Types
                             base.ReadXmlItem(item);
                         }
                     }));
-                    if (strings.Count > 0)
-                        HardwareIDs = strings.ToArray();
+                    if (hardwareIDs.Count > 0)
+                        HardwareIDs = hardwareIDs.ToArray();
                     return;
                 case "compatibleIDs":
-                    List<string> items = new List<string>();
+                    List<string> compatibleIDs = new List<string>();
                     SerializationUtility.ReadXml(helper.XmlReader, new XmlReaderHelperDelegate(delegate(XmlReaderHelper item)
                     {
                         string text;
@@ -756,7 +756,7 @@ namespace SyteVia.API.Types
                             text = item.ReadElementAsString();
                             if (!string.IsNullOrEmpty(text))
                             {
-                                items.Add(text);
+                                compatibleIDs.Add(text);
                             }
                         }
                         else
@@ -764,8 +764,8 @@ namespace SyteVia.API.Types
                             base.ReadXmlItem(item);
                         }
                     }));
-                    if (items.Count > 0)
-                        CompatibleIDs = items.ToArray();
+                    if (compatibleIDs.Count > 0)
+                        CompatibleIDs = compatibleIDs.ToArray();
                     return;
                 // Both "driverUpdate" and "driverUpdateValues" load into the same field.
                 case "driverUpdate":
@@ -808,7 +808,7 @@ namespace SyteVia.API.Types
                     return;
                 case "supportFiles":
                     {
-                        List<SupportFile> list2 = new List<SupportFile>();
+                        List<SupportFile> supportFiles = new List<SupportFile>();
                         XmlRootAttribute root = new XmlRootAttribute("supportFile");
                         root.Namespace = APIBase.NS;
                         SerializationUtility.ReadXml(helper.XmlReader, new XmlReaderHelperDelegate(delegate (XmlReaderHelper item)
@@ -821,7 +821,7 @@ namespace SyteVia.API.Types
                                 supportFile = item.ReadElementAsObject<SupportFile>(root);
                                 if (supportFile != null)
                                 {
-                                    list2.Add(supportFile);
+                                    supportFiles.Add(supportFile);
                                 }
                             }
                             else
@@ -830,13 +830,13 @@ namespace SyteVia.API.Types
                             }
                         }));
 
-                        if (list2.Count > 0)
-                            SupportFiles = list2.ToArray();
+                        if (supportFiles.Count > 0)
+                            SupportFiles = supportFiles.ToArray();
                         return;
                     }
                 case "knowledgebaseArticles":
                     {
-                        List<KnowledgeBaseArticle> list4 = new List<KnowledgeBaseArticle>();
+                        List<KnowledgeBaseArticle> articles = new List<KnowledgeBaseArticle>();
                         XmlRootAttribute root = new XmlRootAttribute("knowledgebaseArticle");
                         root.Namespace = APIBase.NS;
                         SerializationUtility.ReadXml(helper.XmlReader, new XmlReaderHelperDelegate(delegate (XmlReaderHelper item)
@@ -849,7 +849,7 @@ namespace SyteVia.API.Types
                                 article = item.ReadElementAsObject<KnowledgeBaseArticle>(root);
                                 if (article != null)
                                 {
-                                    list4.Add(article);
+                                    articles.Add(article);
                                 }
                             }
                             else
@@ -858,8 +858,8 @@ namespace SyteVia.API.Types
                             }
                         }));
 
-                        if (list4.Count > 0)
-                            KnowledgebaseArticles = list4.ToArray();
+                        if (articles.Count > 0)
+                            KnowledgebaseArticles = articles.ToArray();
                         return;
                     }
                 case "driverUpdateType":
@@ -1024,7 +1024,7 @@ namespace SyteVia.API.Types
 			SupportFile[] _driverFiles;
 
 			[NonSerialized]
-			KnowledgeBaseArticle[] KnowledgeBaseArticles;
+			KnowledgeBaseArticle[] _knowledgebaseArticles;
 
 			[NonSerialized]
 			string _description = string.Empty;
@@ -1170,8 +1170,8 @@ namespace SyteVia.API.Types
 			[XmlArrayItem("knowledgebaseArticle", typeof(KnowledgeBaseArticle), IsNullable = false)]
 			public KnowledgeBaseArticle[] KnowledgebaseArticles
 			{
-				get { return KnowledgeBaseArticles; }
-				set { KnowledgeBaseArticles = value; }
+				get { return _knowledgebaseArticles; }
+				set { _knowledgebaseArticles = value; }
 			}
 
 			[XmlIgnore]
@@ -1179,8 +1179,8 @@ namespace SyteVia.API.Types
 			{
 				get
 				{
-					if (KnowledgeBaseArticles != null)
-						return KnowledgeBaseArticles.Length > 0;
+					if (_knowledgebaseArticles != null)
+						return _knowledgebaseArticles.Length > 0;
 					else
 						return false;
 				}
@@ -1269,9 +1269,9 @@ namespace SyteVia.API.Types
 					this._driverFiles = new List<SupportFile>(fromUpdate._driverFiles).ToArray();
 				}
 
-				if (fromUpdate.KnowledgeBaseArticles != null)
+				if (fromUpdate._knowledgebaseArticles != null)
 				{
-					this.KnowledgeBaseArticles = new List<KnowledgeBaseArticle>(fromUpdate.KnowledgeBaseArticles).ToArray();
+					this._knowledgebaseArticles = new List<KnowledgeBaseArticle>(fromUpdate._knowledgebaseArticles).ToArray();
 				}
 			}
 

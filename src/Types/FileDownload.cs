@@ -42,19 +42,19 @@ namespace SyteVia.API.Types
             // below are copied.
             if (o is FileDownload)
             {
-                FileDownload bc = (FileDownload)o;
+                FileDownload fromDownload = (FileDownload)o;
 
-                Date = bc.Date;
-                Name = bc.Name;
-                Size = bc.Size;
-                Version = bc.Version;
-                Hash = bc.Hash;
-                Provider = bc.Provider;
-                MirrorURI = bc.MirrorURI;
-                Mirror2URI = bc.Mirror2URI;
-                DownloadURI = bc.DownloadURI;
-                ReadMeURI = bc.ReadMeURI;
-                Description = bc.Description;
+                Date = fromDownload.Date;
+                Name = fromDownload.Name;
+                Size = fromDownload.Size;
+                Version = fromDownload.Version;
+                Hash = fromDownload.Hash;
+                Provider = fromDownload.Provider;
+                MirrorURI = fromDownload.MirrorURI;
+                Mirror2URI = fromDownload.Mirror2URI;
+                DownloadURI = fromDownload.DownloadURI;
+                ReadMeURI = fromDownload.ReadMeURI;
+                Description = fromDownload.Description;
             }
         }
 

@@ -85,11 +85,11 @@ namespace SyteVia.API.Types
 
             if (o is KnowledgeBaseArticle)
             {
-                KnowledgeBaseArticle bc = (KnowledgeBaseArticle)o;
+                KnowledgeBaseArticle fromArticle = (KnowledgeBaseArticle)o;
 
-                _locationURL = bc._locationURL;
-                _sequence = bc._sequence;
-                _title = bc._title;
+                _locationURL = fromArticle._locationURL;
+                _sequence = fromArticle._sequence;
+                _title = fromArticle._title;
             }
         }
 

@@ -178,28 +178,28 @@ namespace SyteVia.API.Types {
 			if (!(obj is MachineData)) {
 				return;
 			}
-			MachineData c = (MachineData)obj;
+			MachineData fromData = (MachineData)obj;
 			// A null list in the source leaves this instance's list untouched rather than clearing
 			// it.
-			if (c.Devices != null) {
+			if (fromData.Devices != null) {
 				// A new list is made, but the Device items are shared with the source, so changing
 				// one device changes it in both records.
-				this.Devices = new List<Device>(c.Devices);
+				this.Devices = new List<Device>(fromData.Devices);
 			}
-			if (c.Software != null) {
-				this.Software = new List<Software>(c.Software);
+			if (fromData.Software != null) {
+				this.Software = new List<Software>(fromData.Software);
 			}
-			if (c.MachineHeuristics != null) {
+			if (fromData.MachineHeuristics != null) {
 				// Unlike the lists, heuristics are cloned, so the two records do not share that
 				// object.
-				this.MachineHeuristics = ((MachineHeuristics)(c.MachineHeuristics.Clone()));
+				this.MachineHeuristics = ((MachineHeuristics)(fromData.MachineHeuristics.Clone()));
 			}
-			this._Manufacturer = c._Manufacturer;
-			this._MBManufacturer = c._MBManufacturer;
-			this._MBModel = c._MBModel;
-			this._MBProductLine = c._MBProductLine;
-			this._Model = c._Model;
-			this._OperatingSystem = c._OperatingSystem;
+			this._Manufacturer = fromData._Manufacturer;
+			this._MBManufacturer = fromData._MBManufacturer;
+			this._MBModel = fromData._MBModel;
+			this._MBProductLine = fromData._MBProductLine;
+			this._Model = fromData._Model;
+			this._OperatingSystem = fromData._OperatingSystem;
 		}
 
 		/// <summary>
@@ -246,13 +246,13 @@ namespace SyteVia.API.Types {
 					// The list is replaced, not appended to, so reading a second devices element
 					// discards devices read earlier.
 					Devices = new List<Device>();
-					XmlRootAttribute c = new XmlRootAttribute("device");
-					c.Namespace = APIBase.NS; 
+					XmlRootAttribute deviceRoot = new XmlRootAttribute("device");
+					deviceRoot.Namespace = APIBase.NS; 
 					SerializationUtility.ReadXml(helper.XmlReader, delegate(XmlReaderHelper obj) { 
 						// The name test ignores case; any other child of the devices element is
 						// handed to the base reader instead of being dropped.
 						if (string.Compare(obj.LocalName, "device", true) != 0) { base.ReadXmlItem(obj); return; }
-						Device item = obj.ReadElementAsObject<Device>(c);
+						Device item = obj.ReadElementAsObject<Device>(deviceRoot);
 						// Null results are skipped, so the list never holds null devices even
 						// though a child element was present.
 						if (item != null) Devices.Add(item);
@@ -260,13 +260,13 @@ namespace SyteVia.API.Types {
 					break;
 				case 5:
 					this.Software = new List<Software>();
-					XmlRootAttribute rootAttr0 = new XmlRootAttribute("software"); 
-					rootAttr0.Namespace = APIBase.NS; 
+					XmlRootAttribute softwareRoot = new XmlRootAttribute("software"); 
+					softwareRoot.Namespace = APIBase.NS; 
 					SerializationUtility.ReadXml(helper.XmlReader, delegate(XmlReaderHelper obj) { 
 						// As with devices, only children named software, ignoring case, become
 						// items; others go to the base reader.
 						if (string.Compare(obj.LocalName, "software", true) != 0) { base.ReadXmlItem(obj); return; }
-						Software item = obj.ReadElementAsObject<Software>(rootAttr0);
+						Software item = obj.ReadElementAsObject<Software>(softwareRoot);
 						if (item != null) Software.Add(item);
 					});
 					break;

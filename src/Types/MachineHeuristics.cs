@@ -80,12 +80,12 @@ namespace SyteVia.API.Types {
 			if (!(obj is MachineHeuristics)) {
 				return;
 			}
-			MachineHeuristics c = (MachineHeuristics)obj;
-			if (c.Models != null) {
-				this.Models = new List<Model>(c.Models).ToArray();
+			MachineHeuristics fromHeuristics = (MachineHeuristics)obj;
+			if (fromHeuristics.Models != null) {
+				this.Models = new List<Model>(fromHeuristics.Models).ToArray();
 			}
-			this._Manufacturer = c._Manufacturer;
-			this._Model = c._Model;
+			this._Manufacturer = fromHeuristics._Manufacturer;
+			this._Model = fromHeuristics._Model;
 		}
 
 		/// <summary>
@@ -101,11 +101,11 @@ namespace SyteVia.API.Types {
 					break;
 				case "models":
 					List<Model> models = new List<Model>();
-					XmlRootAttribute c = new XmlRootAttribute("model");
-					c.Namespace = APIBase.NS;
+					XmlRootAttribute modelRoot = new XmlRootAttribute("model");
+					modelRoot.Namespace = APIBase.NS;
 					SerializationUtility.ReadXml(helper.XmlReader, delegate(XmlReaderHelper obj) {
 						if (string.Compare(obj.LocalName, "model", true) != 0) { base.ReadXmlItem(obj); return; }
-						Model item = obj.ReadElementAsObject<Model>(c);
+						Model item = obj.ReadElementAsObject<Model>(modelRoot);
 						if (item != null) models.Add(item);
 					});
 					this.Models = models.ToArray();

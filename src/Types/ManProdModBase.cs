@@ -165,12 +165,12 @@ namespace SyteVia.API.Types
 						// Each saved item takes its first match left in refMMs, so a ref item is
 						// counted once. Example: ref {A, B} and saved {A, A} give a junction of one
 						// and fail, as B is never matched.
-						List<ManProdModBase> excludedMMs = GetJunctionManProdMods(refMMs,
+						List<ManProdModBase> junctionMMs = GetJunctionManProdMods(refMMs,
 						                                                          savMMs);
 						// With equal counts, passing means every saved item found some equal item
 						// in the reference list. Equality here is whatever Equals means for these
 						// types.
-						passed = excludedMMs.Count == savMMs.Count;
+						passed = junctionMMs.Count == savMMs.Count;
 					}
 					else passed = true;
 				}
@@ -216,7 +216,7 @@ namespace SyteVia.API.Types
 			// generate a list of man prod mods found in both lists
 			List<ManProdModBase> refMMs = new List<ManProdModBase>(list1);
 
-			List<ManProdModBase> excludedMMs = new List<ManProdModBase>();
+			List<ManProdModBase> junctionMMs = new List<ManProdModBase>();
 			List<ManProdModBase> requestMMs = new List<ManProdModBase>(list2);
 
 			requestMMs.ForEach(
@@ -229,12 +229,12 @@ namespace SyteVia.API.Types
 
 						if (refMM != null)
 						{
-							excludedMMs.Add(refMM);
+							junctionMMs.Add(refMM);
 							refMMs.Remove(refMM);
 						}
 					});
 
-			return excludedMMs;
+			return junctionMMs;
 		}
 
 		/// <summary>
