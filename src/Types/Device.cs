@@ -592,7 +592,6 @@ namespace SyteVia.API.Types
 			this._isSystem = fromDevice._isSystem;
 			this._isUnplugged = fromDevice._isUnplugged;
 			this._manufacturer = fromDevice._manufacturer;
-			this._description = fromDevice._description;
 			this._driverUpdateType = fromDevice._driverUpdateType;
 
 			if (fromDevice._driverFiles != null)
@@ -1262,7 +1261,6 @@ namespace SyteVia.API.Types
 				this._recommendedDriverVersion = fromUpdate._recommendedDriverVersion;
 				this._reportAsOutOfDate = fromUpdate._reportAsOutOfDate;
 				this._severity = fromUpdate._severity;
-				this._description = fromUpdate._description;
 
 				if (fromUpdate._driverFiles != null)
 				{
